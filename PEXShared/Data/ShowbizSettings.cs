@@ -47,6 +47,11 @@ namespace PEXShared.Data
 		private string fileName;
 		private XmlDocument document = new XmlDocument();
 
+		private ShowbizSettings()
+		{
+			document.PreserveWhitespace = true;
+		}
+
 		/// <summary>
 		/// Reads the data file into Instance and AstrologySettings.Instance; a missing file gives
 		/// empty data.

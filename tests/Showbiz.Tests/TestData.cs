@@ -23,7 +23,7 @@ namespace Showbiz.Tests
 				+ "<genre>Drama</genre><actor>Dee Ross</actor><actor>Eli Stone</actor><review>A quiet film.</review><fullreview> It stays with you.</fullreview></movie>"
 				+ "<movie id=\"M2\" name=\"Alpine Run\" runtime=\"1 hr 40 min\" rating=\"PG\" stars=\"2\"><genre>Action</genre></movie>"
 				+ "<theater id=\"T1\" name=\"Grand Cinema\" location=\"100 Main St\" city=\"Springfield\" state=\"WA\" zip=\"98101\" movieline=\"555-0100\" ticketing=\"Y\">"
-				+ "<showdate movie=\"M1\" date=\"" + Date( 0 ) + "\" time=\"10:45 AM, 1:30, 11:50\"/>"
+				+ "<showdate movie=\"M1\" date=\"" + Date( 0 ) + "\" time=\"12:01 AM, 11:59 PM\"/>"
 				+ "<showdate movie=\"M1\" date=\"" + Date( 1 ) + "\" time=\"10:45 AM, 1:30, 7:00, 12:05 AM\"/>"
 				+ "<showdate movie=\"M2\" date=\"" + Date( 1 ) + "\" time=\"2:00, 5:00 PM\"/></theater>"
 				+ "<theater id=\"T2\" name=\"Rex Theater\" location=\"5 Oak Ave\" city=\"Springfield\" state=\"WA\" zip=\"98102\" movieline=\"555-0101\" ticketing=\"N\">"
