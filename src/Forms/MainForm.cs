@@ -371,14 +371,12 @@ namespace Showbiz.Forms
 		{
 			ShowView( ctrlMovieDetails );
 			this.ctrlMovieDetails.Movie = currentMovie;
-			this.ctrlMovieDetails.Invalidate();
 		}
 
 		private void menuReview_Click( object sender, System.EventArgs e )
 		{
 			ShowView( ctrlMovieReview );
 			this.ctrlMovieReview.Movie = currentMovie;
-			this.ctrlMovieReview.Invalidate();
 		}
 
 		private void menuAstrology_Click( object sender, System.EventArgs e )
