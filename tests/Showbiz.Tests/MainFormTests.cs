@@ -133,7 +133,7 @@ namespace Showbiz.Tests
 					search.Action();
 					ExpressComboBox cb = Find<ExpressComboBox>( form );
 					if( cb != null )
-						cb.SelectedIndex = Utility_IndexOfState( text );
+						cb.SelectedIndex = IndexOfState( text );
 					else
 						Find<TextBox>( form ).Text = text;
 				}
@@ -142,7 +142,7 @@ namespace Showbiz.Tests
 			Click( Strings.TheaterSearch );
 		}
 
-		private static int Utility_IndexOfState( string abbreviation )
+		private static int IndexOfState( string abbreviation )
 		{
 			for( int i = 0; i < PEXShared.Miscellaneous.Utility.States.Count; i++ )
 				if( PEXShared.Miscellaneous.Utility.States[i].Abbreviation == abbreviation )
@@ -216,7 +216,7 @@ namespace Showbiz.Tests
 		}
 
 		[Fact]
-		public void TheSearchEditorTakesTheFocusAndTheZipTakesDigitsOnly()
+		public void TheSearchEditorTakesTheFocusAndTheZipTakesFiveCharacters()
 		{
 			Click( Strings.AddTheaters );
 			Active.Action();
