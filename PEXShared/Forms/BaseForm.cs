@@ -32,6 +32,16 @@ namespace PEXShared.Forms
 			}
 		}
 
+		/// <summary>
+		/// While a keypad control is active, its arrow keys go to the form's key handler, not to focus moves.
+		/// </summary>
+		protected override bool ProcessDialogKey( Keys keyData )
+		{
+			if( activeControl != null && (keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right) )
+				return false;
+			return base.ProcessDialogKey( keyData );
+		}
+
 		protected void InitializeTitleBarCommandBar( Icon icon, string title )
 		{
 			if( icon != null )

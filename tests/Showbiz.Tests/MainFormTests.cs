@@ -57,10 +57,28 @@ namespace Showbiz.Tests
 			Item( text ).PerformClick();
 		}
 
+		/// <summary>
+		/// Gives the key to the focused control as the program's message loop does: first the
+		/// dialog-key step, then, unless that took it, the control's window procedure.
+		/// </summary>
 		private void Key( Keys key )
 		{
-			MethodInfo onKeyDown = typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance );
-			onKeyDown.Invoke( form, new object[] { new KeyEventArgs( key ) } );
+			const int WM_KEYDOWN = 0x0100;
+			Control focused = FindFocused( form ) ?? form;
+			Message m = Message.Create( focused.Handle, WM_KEYDOWN, (IntPtr)(int)key, IntPtr.Zero );
+			if( focused.PreProcessControlMessage( ref m ) != PreProcessControlState.MessageProcessed )
+				typeof( Control ).GetMethod( "WndProc", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( focused, new object[] { m } );
+		}
+
+		private static Control FindFocused( Control root )
+		{
+			foreach( Control c in root.Controls )
+			{
+				Control found = c.Focused ? c : FindFocused( c );
+				if( found != null )
+					return found;
+			}
+			return null;
 		}
 
 		private void Back()
@@ -240,16 +258,29 @@ namespace Showbiz.Tests
 			Assert.True( Active.Action() );
 			Assert.IsType<MovieLocationDetailControl>( Active );
 
+			// Down scrolls long details and a long review a page, Up scrolls back
+			ShowbizSettings.Instance.Movies["M1"].Review = new string( 'x', 40 ).Replace( "x", "A long review goes on. " );
 			Click( Strings.Details );
 			Assert.Equal( "Harbor Lights", Assert.IsType<MovieDetailsControl>( Active ).Movie.Name );
+			AssertKeysScroll( (ScrollableControl)Active );
 			Back();
 			Click( Strings.Review );
 			Assert.Equal( "Harbor Lights", Assert.IsType<MovieReviewControl>( Active ).Movie.Name );
+			AssertKeysScroll( (ScrollableControl)Active );
 			Back();
 
 			// Enter on the theater row opens that theater
 			Assert.True( Active.Action() );
 			Assert.Equal( "T1", Assert.IsType<TheaterDetailsControl>( Active ).Theater.ID );
+		}
+
+		private void AssertKeysScroll( ScrollableControl view )
+		{
+			Application.DoEvents();
+			Key( Keys.Down );
+			Assert.True( view.AutoScrollPosition.Y < 0 );
+			Key( Keys.Up );
+			Assert.Equal( 0, view.AutoScrollPosition.Y );
 		}
 
 		[Fact]
