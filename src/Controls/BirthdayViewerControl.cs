@@ -72,7 +72,7 @@ namespace Showbiz.Controls
 
 			Rectangle rc = this.ClientRectangle;
 			rc.X = Configuration.ScaleX( 5 );
-			rc.Width -= Configuration.ScaleX( 10 );
+			rc.Width = this.DisplayRectangle.Width - Configuration.ScaleX( 10 );
 
 			rc.Y = AutoScrollPosition.Y + Configuration.ScaleY( 5 );
 			rc.Height = Constants.FontBoldHeight * 2;
@@ -111,6 +111,8 @@ namespace Showbiz.Controls
             rc.Y += rc.Height;
 
 			hiddenPanel.Size = new Size( 1, rc.Y - AutoScrollPosition.Y );
+			if( this.DisplayRectangle.Width - Configuration.ScaleX( 10 ) != rc.Width )
+				Invalidate(); // the scrollbar came or went: again, to the width it leaves
 
 			if( memGraphics.CanDoubleBuffer() )
 				memGraphics.Render( e.Graphics );

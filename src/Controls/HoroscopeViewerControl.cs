@@ -83,7 +83,7 @@ namespace Showbiz.Controls
 
 			Rectangle rc = this.ClientRectangle;
 			rc.X = Configuration.ScaleX( 5 );
-			rc.Width -= Configuration.ScaleX( 10 );
+			rc.Width = this.DisplayRectangle.Width - Configuration.ScaleX( 10 );
 			rc.Y = AutoScrollPosition.Y + Configuration.ScaleY( 5 );
 
 			if( _Item != null )
@@ -104,6 +104,8 @@ namespace Showbiz.Controls
 			}
 
 			hiddenPanel.Size = new Size( 1, rc.Y - AutoScrollPosition.Y );
+			if( this.DisplayRectangle.Width - Configuration.ScaleX( 10 ) != rc.Width )
+				Invalidate(); // the scrollbar came or went: again, to the width it leaves
 
 			if( memGraphics.CanDoubleBuffer() )
 				memGraphics.Render( e.Graphics );

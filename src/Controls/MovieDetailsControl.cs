@@ -104,7 +104,7 @@ namespace Showbiz.Controls
 
             Rectangle r = this.ClientRectangle;
             r.X += Configuration.ScaleX(5);
-            r.Width -= Configuration.ScaleX(10);
+            r.Width = this.DisplayRectangle.Width - Configuration.ScaleX(10);
 
             // Normal rect
             r.Y = this.AutoScrollPosition.Y;
@@ -375,6 +375,8 @@ namespace Showbiz.Controls
             }
 
             this.hiddenPanel.Size = new Size(1, r.Y + Math.Abs(this.AutoScrollPosition.Y));
+            if (this.DisplayRectangle.Width - Configuration.ScaleX(10) != r.Width)
+                Invalidate(); // the scrollbar came or went: again, to the width it leaves
 
             if (memGraphics.CanDoubleBuffer())
                 memGraphics.Render(e.Graphics);

@@ -83,6 +83,7 @@ namespace Showbiz.Controls
                 this.TotalHeight = CalcTotalHeight();
                 hiddenPanel.Size = new Size(1, this.TotalHeight);
                 this.AutoScrollPosition = new Point(0, 0);
+                OnResize(EventArgs.Empty); // again, to the width the scrollbar now leaves
             }
         }
 
@@ -96,7 +97,7 @@ namespace Showbiz.Controls
 
                 this.allLines.Clear();
 
-                List<string> arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontBold, this.Movie.Name, (this.ClientRectangle.Right - Configuration.ScaleX(4)));
+                List<string> arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontBold, this.Movie.Name, (this.DisplayRectangle.Width - Configuration.ScaleX(4)));
                 for (int i = 0; i < arLines.Count; i++)
                 {
                     this.allLines.Add(new LineItem(arLines[i], 0, PEXShared.Miscellaneous.Constants.FontBoldHeight));
@@ -104,7 +105,7 @@ namespace Showbiz.Controls
                 string revew = this.Movie.Review + this.Movie.FullReview;
                 if (revew != String.Empty)
                 {
-                    arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontNormal, revew, (this.ClientRectangle.Right - Configuration.ScaleX(4)));
+                    arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontNormal, revew, (this.DisplayRectangle.Width - Configuration.ScaleX(4)));
                     for (int i = 0; i < arLines.Count; i++)
                     {
                         this.allLines.Add(new LineItem(arLines[i], 1, PEXShared.Miscellaneous.Constants.FontNormalHeight));
