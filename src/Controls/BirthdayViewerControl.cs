@@ -68,7 +68,7 @@ namespace Showbiz.Controls
 
 			g.FillRectangle( Constants.WhiteBrush, 0, 0, this.ClientRectangle.Width, this.ClientRectangle.Height );
 
-			StringFormat sf = new StringFormat();
+			StringFormat sf = new StringFormat( StringFormatFlags.MeasureTrailingSpaces );
 
 			Rectangle rc = this.ClientRectangle;
 			rc.X = Configuration.ScaleX( 5 );
@@ -98,7 +98,7 @@ namespace Showbiz.Controls
             foreach( string item in items )
 			{
                 string s2 = item + " ";
-                int nWidth = g.MeasureString( s2, Constants.FontNormal ).ToSize().Width;
+                int nWidth = g.MeasureString( s2, Constants.FontNormal, PointF.Empty, sf ).ToSize().Width;
                 if( nStart + nWidth > rc.Right )
                 {
                     nStart = Configuration.ScaleX( 5 );

@@ -277,6 +277,7 @@ namespace Showbiz.Forms
 			ctrlBuyTickets.Theater = theater;
 			ctrlBuyTickets.Initialize( date );
 			form.ActiveControl = ctrlBuyTickets.rlTimes;
+			((Form)form).ActiveControl = ctrlBuyTickets.rlTimes; // and the window focus, which Focus() can't give before the dialog shows
 
 			form.ShowDialog( this );
 			form.Dispose();

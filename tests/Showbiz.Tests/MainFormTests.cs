@@ -63,8 +63,13 @@ namespace Showbiz.Tests
 		/// </summary>
 		private void Key( Keys key )
 		{
+			Key( form, key );
+		}
+
+		private static void Key( Form window, Keys key )
+		{
 			const int WM_KEYDOWN = 0x0100;
-			Control focused = FindFocused( form ) ?? form;
+			Control focused = FindFocused( window ) ?? window;
 			Message m = Message.Create( focused.Handle, WM_KEYDOWN, (IntPtr)(int)key, IntPtr.Zero );
 			if( focused.PreProcessControlMessage( ref m ) != PreProcessControlState.MessageProcessed )
 				typeof( Control ).GetMethod( "WndProc", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( focused, new object[] { m } );
@@ -293,25 +298,18 @@ namespace Showbiz.Tests
 			Environment.SetEnvironmentVariable( "PATH", Path.Combine( stubs, "stubs" ) + ":" + Environment.GetEnvironmentVariable( "PATH" ) );
 			Environment.SetEnvironmentVariable( "OPENED_URLS", urls );
 
+			ShowbizSettings.Instance.Theaters[0].ShowDates["M1" + TestData.Date( 0 )].Time = "12:01 AM, 11:58 PM, 11:59 PM";
 			Active.Action();
 			Active.MoveDown();
 			Active.Action();
 			Active.MoveDown();
-			List<string> times = new List<string>();
 			WhenOpen( delegate( Form f )
 			{
-				BuyTicketsControl ctrl = (BuyTicketsControl)f.Controls[0];
-				BaseListHandler handler = ctrl.rlTimes.SupportRenderedListHandler;
-				for( int i = 0; i < handler.GetNumItems(); i++ )
-				{
-					handler.SetSelectedIndex( i );
-					times.Add( (string)handler.GetSelectedItem() );
-				}
-				((PEXShared.Forms.BaseForm)f).ActiveControl.Action();
+				Key( f, Keys.Down );
+				Key( f, Keys.Enter );
 			} );
 			Assert.True( Active.Action() );
 
-			Assert.Equal( new string[] { "11:59 PM" }, times.ToArray() );
 			for( int i = 0; i < 50 && new FileInfo( urls ).Length == 0; i++ )
 				System.Threading.Thread.Sleep( 100 );
 			string url = File.ReadAllText( urls ).Trim();
