@@ -78,7 +78,9 @@ namespace Showbiz.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             this.ctrlHeader.RenderReduced = (PEXShared.Miscellaneous.Configuration.IsPortraitScreen == false);
+            this.ctrlHeader.Invalidate();
         }
 
         private static string EscapeValue(object value)
@@ -171,18 +173,18 @@ namespace Showbiz.Controls
                         else if (time.IndexOf("AM") == -1)
                             time += " AM";
                     }
-                    else if (wasPM == true && dtTime.Hour < lastHour && lastHour < 12)
+                    else if (wasPM == true && (dtTime.Hour % 12 < lastHour || dt.Date > movieDate.Date))
                     {
                         if (time.IndexOf("AM") == -1)
                             time += " AM";
-                        dt = dt.AddDays(1);
+                        dt = movieDate.AddDays(1);
                     }
                     else
                     {
                         wasPM = true;
                         time += " PM";
                     }
-                    lastHour = dtTime.Hour;
+                    lastHour = dtTime.Hour % 12;
 
                     DateTime dtCheck = PEXShared.Miscellaneous.Utility.ParseDateTime(time);
                     if (dtCheck > now || dt.Date > now.Date)

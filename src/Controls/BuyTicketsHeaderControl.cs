@@ -168,6 +168,7 @@ namespace Showbiz.Controls
 
 			if( memGraphics.CanDoubleBuffer() )
 				memGraphics.Render( e.Graphics );
+			sf.Dispose();
 
 			// The control's height follows the blocks and layout just drawn, so the first paint
 			// may change it from its starting size.

@@ -254,7 +254,7 @@ namespace Showbiz.Controls
                 {
                     g.FillRectangle(backgroundBrush, r);
                     Rectangle sub = r;
-                    sub.X += 5;
+                    sub.X += Configuration.ScaleX(5);
                     sf.Alignment = StringAlignment.Near;
                     g.DrawString(
                         Showbiz.Data.Strings.Producer,
@@ -382,6 +382,7 @@ namespace Showbiz.Controls
                 memGraphics.Render(e.Graphics);
 
             backgroundBrush.Dispose();
+            sf.Dispose();
         }
 
         #region ISupportTabbing Members

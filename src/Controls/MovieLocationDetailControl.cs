@@ -201,7 +201,7 @@ namespace Showbiz.Controls
                     if (smd.ID == this.Movie.ID)
                     {
                         DateTime date = Utility.ParseDateTime(smd.Date, "MM/dd/yyyy");
-                        if (date.Date.Day == dt.Day)
+                        if (date.Date == dt.Date)
                         {
                             filtered.Add(st);
                             break;

@@ -264,6 +264,9 @@ namespace Showbiz.Handler_Support
 
     public override bool MoveDown()
     {
+      if (GetNumItems() == 0)
+        return false;
+
       if (_Index < (GetNumItems() - 1))
       {
         ShowbizTheater theater = _Items[_Index] as ShowbizTheater;
@@ -305,6 +308,9 @@ namespace Showbiz.Handler_Support
 
     public override bool MoveUp()
     {
+      if (GetNumItems() == 0)
+        return false;
+
       bool okToMove = true;
       bool allowCursor = true;
 

@@ -11,6 +11,7 @@ using PEXShared.Interfaces;
 using Showbiz.Controls;
 using Showbiz.Data;
 using Showbiz.Forms;
+using Showbiz.Handler_Support;
 using Xunit;
 
 namespace Showbiz.Tests
@@ -258,10 +259,23 @@ namespace Showbiz.Tests
 		[Fact]
 		public void ATheatersMovieOpensTheMovieViewWithItsDatesDetailsAndReview()
 		{
+			// T3, also the user's, plays M1 only a year from today, on the same day of the month
+			ShowbizMovieShowdate later = new ShowbizMovieShowdate();
+			later.ID = "M1";
+			later.Date = DateTime.Today.AddYears( 1 ).ToString( "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture );
+			ShowbizSettings.Instance.Theaters[2].ShowDates["M1" + later.Date] = later;
+			ShowbizSettings.Instance.MyTheaters["T3"] = ShowbizSettings.Instance.Theaters[2];
 			Active.Action();
 			Active.MoveDown();
 			Assert.True( Active.Action() );
 			Assert.IsType<MovieLocationDetailControl>( Active );
+
+			// today lists T1 alone: Down reaches its Buy Tickets and goes no further
+			Assert.True( Active.MoveDown() );
+			Assert.False( Active.MoveDown() );
+			Assert.True( Active.MoveUp() );
+			LocationDetailControlHandler none = new LocationDetailControlHandler( new List<ShowbizTheater>() );
+			Assert.False( none.MoveDown() || none.MoveUp() );
 
 			// Down scrolls long details and a long review a page, Up scrolls back
 			ShowbizSettings.Instance.Movies["M1"].Review = new string( 'x', 40 ).Replace( "x", "A long review goes on. " );
@@ -326,16 +340,30 @@ namespace Showbiz.Tests
 			BaseListHandler handler = ctrl.rlTimes.SupportRenderedListHandler;
 
 			ctrl.Initialize( DateTime.Today.AddDays( 1 ) );
+			Assert.Equal( new string[] { "10:45 AM", "1:30 PM", "7:00 PM", "12:05 AM" }, Times( handler ) );
+
+			ctrl.Initialize( DateTime.Today );
+			Assert.Equal( 1, handler.GetNumItems() );
+
+			// shows past midnight after a PM time are AM, bare or not
+			ShowbizSettings.Instance.Theaters[0].ShowDates["M1" + TestData.Date( 1 )].Time = "10:00 PM, 12:30, 1:00 AM";
+			ctrl.Initialize( DateTime.Today.AddDays( 1 ) );
+			Assert.Equal( new string[] { "10:00 PM", "12:30 AM", "1:00 AM" }, Times( handler ) );
+
+			// a resize lays the list out again
+			ctrl.Width += 50;
+			Assert.Equal( ctrl.ClientSize.Width, ctrl.rlTimes.Width );
+		}
+
+		private static string[] Times( BaseListHandler handler )
+		{
 			List<string> times = new List<string>();
 			for( int i = 0; i < handler.GetNumItems(); i++ )
 			{
 				handler.SetSelectedIndex( i );
 				times.Add( (string)handler.GetSelectedItem() );
 			}
-			Assert.Equal( new string[] { "10:45 AM", "1:30 PM", "7:00 PM", "12:05 AM" }, times.ToArray() );
-
-			ctrl.Initialize( DateTime.Today );
-			Assert.Equal( 1, handler.GetNumItems() );
+			return times.ToArray();
 		}
 
 		[Fact]
