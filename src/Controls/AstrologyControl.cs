@@ -166,32 +166,32 @@ namespace Showbiz.Controls
 		/// ToggleView would switch to: Birthdays in the list or single horoscope, Horoscopes in
 		/// birthdays.
 		/// </summary>
-		protected void SetViewType( ViewTypes NewLocation )
+		protected void SetViewType( ViewTypes newViewType )
 		{
 			this.rlHoroscopes.Visible = false;
 			this.ctrlHoroscopeViewer.Visible = false;
 			this.ctrlBirthdayViewer.Visible = false;
 
-			if( NewLocation == ViewTypes.Entry )
+			if( newViewType == ViewTypes.Entry )
 			{
 				MainForm.Instance.SetAstrologyMenuItemText( Strings.Birthdays );
 				ActiveControl = this.rlHoroscopes;
 				this.rlHoroscopes.Visible = true;
 			}
-			else if( NewLocation == ViewTypes.Birthdays )
+			else if( newViewType == ViewTypes.Birthdays )
 			{
 				MainForm.Instance.SetAstrologyMenuItemText( Strings.Horoscopes );
 				ActiveControl = this.ctrlBirthdayViewer;
 				this.ctrlBirthdayViewer.Visible = true;
 			}
-			else if( NewLocation == ViewTypes.Horoscope )
+			else if( newViewType == ViewTypes.Horoscope )
 			{
 				MainForm.Instance.SetAstrologyMenuItemText( Strings.Birthdays );
 				ActiveControl = this.ctrlHoroscopeViewer;
 				this.ctrlHoroscopeViewer.Visible = true;
 			}
 
-			ViewType = NewLocation;
+			ViewType = newViewType;
 		}
 
 		public void Reset()

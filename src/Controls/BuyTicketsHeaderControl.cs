@@ -79,17 +79,17 @@ namespace Showbiz.Controls
 
 				if( RenderReduced == true )
 				{
-					Rectangle LeftRect = rect;
+					Rectangle leftRect = rect;
 					Rectangle rightRect = rect;
 
 					// Splits the row in halves. Example: client width 240 gives rect X 2 and width
 					// 236, so each half is 118 wide and the right half starts at X 120. The left
 					// half then shrinks to 108, leaving a 10-pixel gap before the runtime label.
-					rightRect.Width = LeftRect.Width = rect.Width / 2;
-					rightRect.X += LeftRect.Width;
-					LeftRect.Width -= 10;
-					g.DrawString( Strings.Rating, Constants.FontBold, Constants.BlackBrush, LeftRect );
-					g.DrawString( Movie.Rating, Constants.FontNormal, Constants.BlackBrush, LeftRect, sf );
+					rightRect.Width = leftRect.Width = rect.Width / 2;
+					rightRect.X += leftRect.Width;
+					leftRect.Width -= 10;
+					g.DrawString( Strings.Rating, Constants.FontBold, Constants.BlackBrush, leftRect );
+					g.DrawString( Movie.Rating, Constants.FontNormal, Constants.BlackBrush, leftRect, sf );
 
 					g.DrawString( Strings.Runtime, Constants.FontBold, Constants.BlackBrush, rightRect );
 					g.DrawString( Movie.Runtime, Constants.FontNormal, Constants.BlackBrush, rightRect, sf );

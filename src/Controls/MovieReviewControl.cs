@@ -102,10 +102,10 @@ namespace Showbiz.Controls
                 {
                     this.allLines.Add(new LineItem(arLines[i], 0, PEXShared.Miscellaneous.Constants.FontBoldHeight));
                 }
-                string revew = this.Movie.Review + this.Movie.FullReview;
-                if (revew != String.Empty)
+                string review = this.Movie.Review + this.Movie.FullReview;
+                if (review != String.Empty)
                 {
-                    arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontNormal, revew, (this.DisplayRectangle.Width - Configuration.ScaleX(4)));
+                    arLines = Utility.SegmentStringAcrossLines(g, PEXShared.Miscellaneous.Constants.FontNormal, review, (this.DisplayRectangle.Width - Configuration.ScaleX(4)));
                     for (int i = 0; i < arLines.Count; i++)
                     {
                         this.allLines.Add(new LineItem(arLines[i], 1, PEXShared.Miscellaneous.Constants.FontNormalHeight));

@@ -70,9 +70,9 @@ namespace Showbiz.Handler_Support
           {
             if (showdate.ID == Movie.ID)
             {
-              DateTime date_code = Utility.ParseDateTime(showdate.Date, "MM/dd/yyyy");
+              DateTime date = Utility.ParseDateTime(showdate.Date, "MM/dd/yyyy");
 
-              if (date_code.Date == Date.Date)
+              if (date.Date == Date.Date)
               {
                 int maxWidth = Screen.PrimaryScreen.Bounds.Width - Configuration.ScaleX(10);
                 int numLines = Utility.CalcLinesRequiredForString(g,
@@ -165,9 +165,9 @@ namespace Showbiz.Handler_Support
         {
           if (showdate.ID == Movie.ID)
           {
-            DateTime date_code = Utility.ParseDateTime(showdate.Date, "MM/dd/yyyy");
+            DateTime date = Utility.ParseDateTime(showdate.Date, "MM/dd/yyyy");
 
-            if (date_code.Date == Date.Date)
+            if (date.Date == Date.Date)
             {
               showTimes = showdate.Time;
               break;
