@@ -131,7 +131,7 @@ namespace Showbiz.Controls
             DateTime now = DateTime.Now;
             movieDate = this.ctrlHeader.Date = dt;
 
-            string times = String.Empty; ;
+            string times = String.Empty;
             foreach (PEXShared.Data.ShowbizMovieShowdate sd in this.ctrlHeader.Theater.ShowDates.Values)
             {
                 if (sd.ID == this.ctrlHeader.Movie.ID)

@@ -395,7 +395,7 @@ namespace Showbiz.Controls
             scrollY += this.ClientRectangle.Height - 20;
 
             this.AutoScrollPosition = new Point(this.AutoScrollPosition.X, scrollY);
-            return this.AutoScrollPosition.Y == curY ? false : true;
+            return this.AutoScrollPosition.Y != curY;
         }
 
         public bool MoveUp()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 using Showbiz.Data;
 using PEXShared.Controls;
@@ -192,8 +191,6 @@ namespace Showbiz.Controls
             List<ShowbizTheater> filtered = new List<ShowbizTheater>();
 
             // for each theater see if our movie ID is in the showdates
-            CultureInfo us = new CultureInfo("en-US");
-
             foreach (ShowbizTheater st in this.Theaters)
             {
                 foreach (ShowbizMovieShowdate smd in st.ShowDates.Values)
@@ -224,8 +221,6 @@ namespace Showbiz.Controls
                 return;
 
             // for each theater see if our movie ID is in the showdates
-            CultureInfo us = new CultureInfo("en-US");
-
             List<DateTime> allDates = new List<DateTime>();
 
             DateTime dtToday = DateTime.Today;
