@@ -298,7 +298,7 @@ namespace Showbiz.Forms
 
 		#endregion
 
-		#region Jobs
+		#region Menu and list actions
 
 		private void rlMyTheaters_ListItemSelected( object sender, RenderedListEventArgs e )
 		{
